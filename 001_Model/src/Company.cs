@@ -1,0 +1,8 @@
+namespace Model
+{
+    public class Company
+    {
+        public long CompanyID { get; set; }
+        public string CompanyName { get; set; }
+    }
+}

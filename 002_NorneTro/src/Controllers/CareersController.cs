@@ -1,0 +1,13 @@
+using System;
+using System.Web.Mvc;
+
+namespace NorneTro.Controllers
+{
+	public class CareersController:Controller
+	{
+		public ActionResult Index()
+		{
+			 return View();
+		}
+	}
+}
