@@ -322,7 +322,7 @@ namespace Repository
                 }
                 else
                 {
-                    ToDate = Convert.ToDateTime(ToDate.ToString().Replace("00:00:00", "23:59:59"));
+                    ToDate = ToDate.Value.TimeOfDay == TimeSpan.Zero ? ToDate.Value.Add(new TimeSpan(23, 59, 59)) : ToDate;
                     objParameter.Add(new DBHelper.Parameters("@ToDate", ToDate));
                 }
                 if (BatchNo == null || BatchNo == "")

@@ -216,7 +216,6 @@ namespace Repository
                         objUser.CompanyId = Convert.ToInt64(row["CompanyID"]);
                         objUser.RoleName = Convert.ToString(row["RoleName"]);
                         objUser.CompanyName = Convert.ToString(row["CompanyName"]);
-                        objUser.Password = Convert.ToString(row["Password"]);
                         objUser.CreatedBy = Convert.ToInt64(row["CreatedBy"]);
                         objUser.VerificationCode = Convert.ToString(row["VerificationCode"]);
 
@@ -288,6 +287,10 @@ namespace Repository
                 parameters.Add(new DBHelper.Parameters("@RoleID", RoleID));
 
                 ds = db.DataAdapter(CommandType.StoredProcedure, "SP_GetUserList", parameters.ToArray());
+                if (ds.Tables.Count > 0)
+                {
+                    ds.Tables[0].Columns.Remove("Password");
+                }
 
             }
             catch (Exception ex)
@@ -324,6 +327,10 @@ namespace Repository
                 parameters.Add(new DBHelper.Parameters("@RoleID", RoleID));
 
                 ds = db.DataAdapter(CommandType.StoredProcedure, "SP_GetUserList", parameters.ToArray());
+                if (ds.Tables.Count > 0)
+                {
+                    ds.Tables[0].Columns.Remove("Password");
+                }
 
             }
             catch (Exception ex)
