@@ -62,7 +62,7 @@ public class SiteTests
     public async Task TheStartedSiteServesEveryPageThroughNginxAndStopsAgain()
     {
         int port = FreePort(), fastCgiPort = FreePort();
-        var start = new ProcessStartInfo("bash", "002_NorneTro/serve.sh") { WorkingDirectory = RepositoryRoot() };
+        var start = new ProcessStartInfo("bash", "NorneTro/serve.sh") { WorkingDirectory = RepositoryRoot() };
         start.Environment["PORT"] = port.ToString();
         start.Environment["FASTCGI_PORT"] = fastCgiPort.ToString();
         using var site = Process.Start(start)!;
