@@ -44,8 +44,7 @@ namespace Repository
                 }
                 cmd.Parameters.Add("@Remark", SqlDbType.VarChar).Value = objDtask.Remark;
                 cmd.CommandType = CommandType.StoredProcedure;
-                long r = Convert.ToInt64(cmd.ExecuteScalar());
-                result = r;
+                result = Convert.ToInt64(cmd.ExecuteScalar());
 
                 if (objDtask.TaskStatus != "NoDeclaration")
                 {
@@ -64,8 +63,7 @@ namespace Repository
                     cmdEmp.Parameters.Add("@CreatedBy", SqlDbType.BigInt).Value = employeeObj.CreatedBy;
                     cmdEmp.Parameters.Add("@DeclarationTaskID", SqlDbType.BigInt).Value = employeeObj.DeclarationTaskID;
                     cmdEmp.CommandType = CommandType.StoredProcedure;
-                    long res = Convert.ToInt64(cmdEmp.ExecuteScalar());
-                    result = res;
+                    result = Convert.ToInt64(cmdEmp.ExecuteScalar());
 
                     if (ds.Tables.Count > 0)
                     {
@@ -182,7 +180,6 @@ namespace Repository
 
                             obj_Employee.UploadEmployeeId = result;
 
-                            EmployeeRepository repo = new EmployeeRepository();
                             SqlCommand cmd1 = new SqlCommand("SP_InsertEmpDataList", conn, mytrans);
                             cmd1.Parameters.Add("@EmpID", SqlDbType.NVarChar).Value = obj_Employee.EmpId;
                             cmd1.Parameters.Add("@ClientID", SqlDbType.BigInt).Value = obj_Employee.ClientId;
@@ -762,8 +759,7 @@ namespace Repository
                         cmdEmp.Parameters.Add("@ColomnName", SqlDbType.VarChar).Value = obj.ColomnName;
                         cmdEmp.Parameters.Add("@ErrorDescription", SqlDbType.VarChar).Value = obj.ErrorDescription;
                         cmdEmp.CommandType = CommandType.StoredProcedure;
-                        long res = Convert.ToInt64(cmdEmp.ExecuteScalar());
-                        result = res;
+                        result = Convert.ToInt64(cmdEmp.ExecuteScalar());
                     }
                 }
                 mytrans.Commit();
